@@ -63,6 +63,9 @@ namespace Install_UI
             FileUsingError,
             CloudStorageError,
             UnknownError,
+            FailureRollbackError,
+            MsiError,
+            NetFramework40Error,
         }
 
         public static string[] PrevProductName = new String[1000];

@@ -1478,14 +1478,15 @@ namespace Install_UI.Frame
 			{
 				// The service is stopped and then deleted, with a 100 ms wait after each. The
 				// delete can therefore start before the stop has fully finished.
+				string serviceName = TALRETECPrepare.MsiProdType == TALRETECPrepare.MSI_PRODUCT_TYPE.viewer ? TALRETECPrepare.serviceNameViewer : TALRETECPrepare.serviceNameOffice;
 				info.FileName = TALRETECPrepare.scExeName;
-				info.Arguments = TALRETECPrepare.serviceCommandStop;
+				info.Arguments = string.Format(TALRETECPrepare.serviceCommandStop, serviceName);
 				info.WindowStyle = ProcessWindowStyle.Hidden;
 				process.StartInfo = info;
 				process.Start();
 				process.WaitForExit(100);
 
-				info.Arguments = TALRETECPrepare.serviceCommandDelete;
+				info.Arguments = string.Format(TALRETECPrepare.serviceCommandDelete, serviceName);
 				info.WindowStyle = ProcessWindowStyle.Hidden;
 				process.StartInfo = info;
 				process.Start();

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
-using HwpCtrlNetAuth2005;
 using System.Windows.Input;
 using Install_UI.Properties;
 

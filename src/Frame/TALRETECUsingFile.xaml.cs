@@ -7,7 +7,6 @@ using System.Windows.Input;
 using System.Diagnostics;
 
 using Install_UI.Properties;
-using HwpCtrlNetAuth2005;
 
 namespace Install_UI.Frame
 {
