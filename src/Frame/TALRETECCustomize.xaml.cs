@@ -84,7 +84,7 @@ namespace Install_UI.Frame
             Child_Feature = TALRETECPrepare.PrepareChild_Feature;
 
             Parent_Feature_Count = TALRETECPrepare.PrepareParent_Feature_Count;
-            Child_Feature_Count = TALRETECPrepare.PrepareParent_Feature_Count;
+            Child_Feature_Count = TALRETECPrepare.PrepareChild_Feature_Count;
 
 
             DirPath.Text = TALRETECPrepare.InstallPath;

@@ -1187,10 +1187,8 @@ namespace Install_UI.Frame
                 case "Removing shortcuts":
                     data = Install_UI.Properties.Resources.ProgressText_Removing_Shortcuts;
                     break;
-                // Backup file removal reuses the plain "removing files" text; there is no separate
-                // resource for it.
                 case "Removing backup files":
-                    data = Install_UI.Properties.Resources.ProgressText_Removing_Files;
+                    data = Install_UI.Properties.Resources.ProgressText_Removing_Backup_Files;
                     break;       
                 default:
                     data = Install_UI.Properties.Resources.TALRETECSetupProgress_DefaultString1;
