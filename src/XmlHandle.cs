@@ -48,7 +48,7 @@ namespace Install_UI
         /// </summary>
         public bool GetAttributeValue(string nodePath, string attributeName, ref string value)
         {
-            XmlAttribute attribute = xmlDocument.SelectSingleNode(nodePath)?.Attributes[attributeName];
+            XmlAttribute attribute = xmlDocument.SelectSingleNode(nodePath)?.Attributes?[attributeName];
 
             if (attribute == null)
             {

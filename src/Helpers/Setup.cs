@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using Microsoft.Deployment.WindowsInstaller;
@@ -37,6 +38,8 @@ namespace Install_UI.Helpers
 
             if (writeLog)
             {
+                // The installer does not make the log's folder.
+                Directory.CreateDirectory(Path.GetDirectoryName(logFile));
                 Installer.EnableLog(InstallLogModes.Verbose | InstallLogModes.FatalExit | InstallLogModes.Error | InstallLogModes.Warning |
                                     InstallLogModes.User | InstallLogModes.Info | InstallLogModes.ResolveSource | InstallLogModes.OutOfDiskSpace |
                                     InstallLogModes.ActionStart | InstallLogModes.ActionData | InstallLogModes.CommonData | InstallLogModes.PropertyDump, logFile);
