@@ -391,6 +391,11 @@ namespace Install_UI
                 }
             }
 
+            if (IsLogEnable)
+            {
+                Logging(Environment.CommandLine);
+            }
+
             TalretecMainWindow = this;
 
             if (App.is_RTL_culture)
@@ -863,12 +868,12 @@ namespace Install_UI
         private static extern int GetPrivateProfileString(string section, string key, string def, StringBuilder retVal, int size, string filePath);
 
         /// <summary>
-        /// Escape first closes an open license text on the Prepare page; otherwise it behaves like
+        /// Escape first closes an open license text on the AgreeToLicense page; otherwise it behaves like
         /// the close button, except on the Finish page where it does nothing.
         /// </summary>
         private void ESCKeyDown(object sender, RoutedEventArgs e)
         {
-            if (InstallState == INSTALL_STATE.TALRETECPrepare && border_eula.Visibility == Visibility.Visible)
+            if (InstallState == INSTALL_STATE.TALRETECAgreeToLicense && border_eula.Visibility == Visibility.Visible)
             {
                 border_eula.Visibility = Visibility.Hidden;
             }
@@ -948,13 +953,17 @@ namespace Install_UI
 
                 // Closing on Finish completes the post-install registration steps and then exits.
                 // The BNDL value is set to true before the window is minimized and reset to false
-                // after, and the PSL value is written last.
+                // after, the HpTrial value is set for a trial install, and the PSL value is written last.
                 case INSTALL_STATE.TALRETECFinish:
                     TALRETECFinish.UpdateServiceRegist();
                     TALRETECFinish.RegistUpdateInfoUrl();
                     if (TALRETECPrepare.IsBNDL)
                     {
                         TALRETECFinish.SetBNDLValue(true);
+                    }
+                    if (TALRETECPrepare.IsHpTrial)
+                    {
+                        TALRETECFinish.SetHpTrialValue();
                     }
                     WindowState = WindowState.Minimized;
                     this.UpdateLayout();
@@ -1070,7 +1079,7 @@ namespace Install_UI
             }
             else if ((Key.PageUp == e.Key) || (Key.PageDown == e.Key) || (Key.Up == e.Key) || (Key.Down == e.Key))
             {
-                if (InstallState == INSTALL_STATE.TALRETECPrepare && border_eula.Visibility == Visibility.Visible)
+                if (InstallState == INSTALL_STATE.TALRETECAgreeToLicense && border_eula.Visibility == Visibility.Visible)
                 {
                     this.ScrollsEulaRichTextBoxVerticalOffset(e.Key);
                 }

@@ -1860,6 +1860,7 @@ namespace Install_UI.Frame
          PrepareParent_Feature_Count = 0;
          PrepareChild_Feature_Count = 0;
 
+        viewFeature.Execute();
         foreach (Record dbRecord in viewFeature)
         {
             MSI_FEATURE_NAME title = MSI_FEATURE_NAME.none;

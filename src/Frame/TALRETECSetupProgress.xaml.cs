@@ -398,6 +398,9 @@ namespace Install_UI.Frame
 		/// </summary>
 		private void InstallComplete()
 		{
+			if (MainWindow.IsLogEnable)
+				MainWindow.Logging(string.Format("ErrorStatus={0} ReturnCode={1} ErrorMessage={2}", Setup.ErrorStatus, Setup.ReturnCode, Setup.ErrorMessage));
+
 			MainWindow.TitleButtonPanel.Visibility = Visibility.Hidden;
 
 			if (Setup.ErrorStatus.Equals(TALRETECPrepare.strSuccess, StringComparison.OrdinalIgnoreCase) == false)
@@ -1308,10 +1311,10 @@ namespace Install_UI.Frame
 					if (SOFTWARE != null)
 					{
 						// *DefaultValue* : &Edit  &View  Open
-						string oleVerpTypeValue = (String)SOFTWARE.GetValue("");
+						string oleVerpTypeValue = ((String)SOFTWARE.GetValue("")).TrimStart('&');
 
-						// The current verb text is matched by its leading English word, and only
-						// those three verbs are replaced with localized text.
+						// The current verb text, without its leading '&', is matched by its leading English
+						// word, and only those three verbs are replaced with localized text.
 						if (oleVerpTypeValue.StartsWith("View", StringComparison.OrdinalIgnoreCase))
 						{
 							SOFTWARE.SetValue("", Install_UI.Properties.Resources.OleValueView);
