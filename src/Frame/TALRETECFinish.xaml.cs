@@ -173,8 +173,7 @@ namespace Install_UI.Frame
 
         public static void SetUninstallString()
         {
-            ProductInstallation product = new ProductInstallation(TALRETECPrepare.MsiProductCode);
-            string installedFeature = string.Join(",", TALRETECPrepare.FullFeatureList.Split(',').Where(feature => product.GetFeatureState(feature) == InstallState.Local));
+            string installedFeature = string.Join(",", TALRETECPrepare.FullFeatureList.Split(',').Where(feature => new FeatureInstallation(feature, TALRETECPrepare.MsiProductCode).State == InstallState.Local));
 
             WriteUninstallValues(TALRETECPrepare.MsiDBName, TALRETECPrepare.MsiMainProduct, installedFeature);
         }
@@ -207,6 +206,11 @@ namespace Install_UI.Frame
                 key.SetValue(TALRETECPrepare.strUninstallString, productDirPath + string.Format(TALRETECPrepare.uninstallStringBase, TALRETECPrepare.uninstallStringArgUninstall) + arguments);
                 key.SetValue(TALRETECPrepare.strModifyPath, productDirPath + string.Format(TALRETECPrepare.uninstallStringBase, TALRETECPrepare.uninstallStringArgModify) + arguments);
                 key.SetValue(TALRETECPrepare.strWindowsInstaller, 0, RegistryValueKind.DWord);
+
+                if (!string.IsNullOrEmpty(TALRETECPrepare.MsiUpgradeCode))
+                {
+                    key.SetValue(TALRETECPrepare.strUpgradeCode, TALRETECPrepare.MsiUpgradeCode);
+                }
             }
         }
 
@@ -319,6 +323,11 @@ namespace Install_UI.Frame
 
         public static void SetPSLValue()
         {
+            if (MainWindow.installOperationType != MainWindow.OPERATION_TYPE.INSTALL)
+            {
+                return;
+            }
+
             string value = MainWindow.IsPSLDisable ? TALRETECPrepare.strNumZero : TALRETECPrepare.strNumOne;
 
             TALRETECPrepare.RunHConfig(string.Format(TALRETECPrepare.enablePSLAppdataNodePath, value));
