@@ -186,8 +186,14 @@ namespace Install_UI
             lock (lockObject)
             {
                 StreamWriter sw = new StreamWriter(exceptionReportFilePath, true, System.Text.Encoding.UTF8);
-                ExceptionWrite(ref sw, e.Exception);
-                sw.Close();
+                try
+                {
+                    ExceptionWrite(ref sw, e.Exception);
+                }
+                finally
+                {
+                    sw.Close();
+                }
             }
         }
 
@@ -207,8 +213,14 @@ namespace Install_UI
             lock (lockObject)
             {
                 StreamWriter sw = new StreamWriter(exceptionReportFilePath, true, System.Text.Encoding.UTF8);
-                ExceptionWrite(ref sw, e.Exception);
-                sw.Close();
+                try
+                {
+                    ExceptionWrite(ref sw, e.Exception);
+                }
+                finally
+                {
+                    sw.Close();
+                }
             }
         }
 
@@ -230,7 +242,7 @@ namespace Install_UI
             writer.WriteLine(e.StackTrace);
             writer.WriteLine("");
             writer.WriteLine("[e.TargetSite]");
-            writer.WriteLine(e.TargetSite.ToString());
+            writer.WriteLine(e.TargetSite?.ToString());
             writer.WriteLine("");
             writer.WriteLine("[e.HelpLink]");
             writer.WriteLine(e.HelpLink);

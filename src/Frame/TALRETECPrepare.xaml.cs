@@ -1458,6 +1458,7 @@ namespace Install_UI.Frame
             Stream strmEula = dbRecord.GetStream("Data");
             MsiEULA = new byte[strmEula.Length];
             strmEula.Read(MsiEULA, 0, MsiEULA.Length);
+            strmEula.Close();
          }
          viewEula.Close();
 
@@ -1531,7 +1532,8 @@ namespace Install_UI.Frame
                // The upgrade code comes from the product's Uninstall entry. When the entry is
                // missing, MsiUpgradeCode keeps its earlier value; the catch clears it only on
                // error.
-               MsiUpgradeCode = key.GetValue(strUpgradeCode, RegistryValueKind.String).ToString();
+               MsiUpgradeCode = key.GetValue(strUpgradeCode, string.Empty).ToString();
+               key.Close();
             }
          }
          catch (System.Exception _e)
@@ -1602,9 +1604,9 @@ namespace Install_UI.Frame
                return false;
             }
 
-            // When the key does not exist, OpenSubKey returns null and this line throws on the
-            // worker thread. The catch above only handles errors from opening the key.
-            object path = key.GetValue(strPath, RegistryValueKind.String);
+            // A missing key or Path value gives null and takes the "Null" branch below.
+            object path = key?.GetValue(strPath);
+            key?.Close();
             if (path != null)
             {
                InstallPath = path.ToString();
@@ -1667,12 +1669,13 @@ namespace Install_UI.Frame
       {
          string keystring = SOFTWAREPATH + regkeyTalretecUpdate + ProductName;
 
-         // The key is opened twice: first to test that it exists, then for use. Neither handle is
-         // closed.
-         if (Registry.LocalMachine.OpenSubKey(keystring) == null)
+         // The key is opened twice: first to test that it exists, then for use.
+         RegistryKey testKey = Registry.LocalMachine.OpenSubKey(keystring);
+         if (testKey == null)
          {
             return false;
          }
+         testKey.Close();
 
          RegistryKey key;
          try
@@ -1697,12 +1700,14 @@ namespace Install_UI.Frame
             }
             catch (System.Exception _e)
             {
+               key.Close();
                return false;
             }
 
             if (subKey != null)
             {
-               object path = subKey.GetValue(strFilePath, RegistryValueKind.String);
+               object path = subKey.GetValue(strFilePath);
+               subKey.Close();
 
                if (path != null)
                {
@@ -1716,6 +1721,7 @@ namespace Install_UI.Frame
                }
             }
          }
+         key.Close();
          return true;
       }
 
@@ -1985,8 +1991,9 @@ namespace Install_UI.Frame
          Msb.Close();
 
          // custom ladt 기능 번호 순으로 배치
-         Array.Sort<MsiFeatureTree>(PrepareParent_Feature, delegate (MsiFeatureTree temp1, MsiFeatureTree temp2) { return temp1.Display.CompareTo(temp2.Display); });
-         Array.Sort<MsiFeatureTree>(PrepareChild_Feature, delegate (MsiFeatureTree temp1, MsiFeatureTree temp2) { return temp1.Display.CompareTo(temp2.Display); });
+         // Only the filled entries are sorted; unfilled ones stay null at the end.
+         Array.Sort<MsiFeatureTree>(PrepareParent_Feature, 0, PrepareParent_Feature_Count, System.Collections.Generic.Comparer<MsiFeatureTree>.Create(delegate (MsiFeatureTree temp1, MsiFeatureTree temp2) { return temp1.Display.CompareTo(temp2.Display); }));
+         Array.Sort<MsiFeatureTree>(PrepareChild_Feature, 0, PrepareChild_Feature_Count, System.Collections.Generic.Comparer<MsiFeatureTree>.Create(delegate (MsiFeatureTree temp1, MsiFeatureTree temp2) { return temp1.Display.CompareTo(temp2.Display); }));
 
          for (int k = 0; k < PrepareParent_Feature_Count; k++)
          {

@@ -191,8 +191,10 @@ namespace Install_UI.Frame
 							MainWindow.ErrorDialog();
 						}
 
+						msiexec.Dispose();
 						return;
 					}
+                    msiexec.Dispose();
                 }
             }
 

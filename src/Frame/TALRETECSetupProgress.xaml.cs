@@ -310,6 +310,8 @@ namespace Install_UI.Frame
 			catch (InstallerException ex)
 			{
 				MessageBox.Show(ex.ToString(), "test_2", MessageBoxButton.OK);
+				viewFeatureTable.Close();
+				db.Close();
 				return false;
 			}
 
@@ -328,6 +330,9 @@ namespace Install_UI.Frame
 				catch (InstallerException ex)
 				{
 					MessageBox.Show(ex.ToString(), "test_3", MessageBoxButton.OK);
+					viewFeatureSizeTable.Close();
+					viewFeatureTable.Close();
+					db.Close();
 					return false;
 				}
 
@@ -541,6 +546,8 @@ namespace Install_UI.Frame
 				}
 				else if (MainWindow.installOperationType == MainWindow.OPERATION_TYPE.REMOVE)
 				{
+					MyTimer.Stop();
+
 					// The separate delete module runs unless another single product, checked by
 					// uninstall key, is still installed. In that case only this product's
 					// uninstall entry is deleted.
@@ -1593,7 +1600,7 @@ namespace Install_UI.Frame
                     applicationPath = pair.Value.Replace(TALRETECPrepare.strSourceName, parentOfCurrDir);
 
                     if (File.Exists(applicationPath) == false)
-                        break;
+                        continue;
 
                     cleanedSerialNumStr = pair.Key.Replace(TALRETECPrepare.strExtRunPathName, "");
 

@@ -77,7 +77,7 @@ namespace Install_UI.Frame
             if (MainWindow.installOperationType == MainWindow.OPERATION_TYPE.INSTALL)
             {
                 // Runs only when an install was stopped; modify and remove leave the folder alone.
-                if (System.IO.Directory.Exists(TALRETECPrepare.InstallPath) || TALRETECPrepare.IsCreatedInstallPath)
+                if (System.IO.Directory.Exists(TALRETECPrepare.InstallPath) && TALRETECPrepare.IsCreatedInstallPath)
                 {
                     try
                     {
