@@ -903,7 +903,7 @@ namespace Install_UI
         private void Title_Button_Panel_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // The confirm window is created on every call, even in states where it is never shown.
-            Window adWindow = new TALRETECCancelConfirm();
+            Window cancelConfirmWindow = new TALRETECCancelConfirm();
             switch (InstallState)
             {
                 // Prepare and Suspend exit right away with no confirmation.
@@ -916,37 +916,37 @@ namespace Install_UI
                     // The page is disabled while the cancel dialog is up; TALRETECPageEnabled
                     // turns it back on.
                     TALRETECAgreeToLicenseFrame.IsEnabled = false;
-                    adWindow.ShowDialog();
+                    cancelConfirmWindow.ShowDialog();
                     break;
 
                 case INSTALL_STATE.TALRETECPrevUninstall:
                     TALRETECPrevUninstallFrame.IsEnabled = false;
-                    adWindow.ShowDialog();
+                    cancelConfirmWindow.ShowDialog();
                     break;
 
                 case INSTALL_STATE.TALRETECUsingFile:
                     TALRETECUsingFileFrame.IsEnabled = false;
-                    adWindow.ShowDialog();
+                    cancelConfirmWindow.ShowDialog();
                     break;
 
                 case INSTALL_STATE.TALRETECSelectSetupType:
                     TALRETECSelectSetupTypeFrame.IsEnabled = false;
-                    adWindow.ShowDialog();
+                    cancelConfirmWindow.ShowDialog();
                     break;
 
                 case INSTALL_STATE.TALRETECCustomize:
                     TALRETECCustomizeFrame.IsEnabled = false;
-                    adWindow.ShowDialog();
+                    cancelConfirmWindow.ShowDialog();
                     break;
 
                 case INSTALL_STATE.TALRETECRemoveConfirm:
                     TALRETECRemoveConfirmFrame.IsEnabled = false;
-                    adWindow.ShowDialog();
+                    cancelConfirmWindow.ShowDialog();
                     break;
 
                 case INSTALL_STATE.TALRETECConnectFile:
                     TALRETECConnectFileFrame.IsEnabled = false;
-                    adWindow.ShowDialog();
+                    cancelConfirmWindow.ShowDialog();
                     break;
 
                 case INSTALL_STATE.TALRETECSetupProgress:
@@ -954,7 +954,7 @@ namespace Install_UI
                     // The install is paused for as long as the cancel dialog is open and resumed
                     // before the choice is checked, so a cancel runs against a resumed install.
                     TALRETECSetupProgress.InstallPause(true);
-                    adWindow.ShowDialog();
+                    cancelConfirmWindow.ShowDialog();
                     TALRETECSetupProgress.InstallPause(false);
                     if (TALRETECSetupProgress.IsCancel)
                     {

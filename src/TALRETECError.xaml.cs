@@ -22,17 +22,17 @@ namespace Install_UI
         {
             try
             {
+                RoutedCommand MyAgreeCommand = new RoutedCommand();
+                MyAgreeCommand.InputGestures.Add(new KeyGesture(Key.S, ModifierKeys.Alt));
+                this.CommandBindings.Add(new CommandBinding(MyAgreeCommand, new ExecutedRoutedEventHandler(Agree_Button_Click)));
+
                 RoutedCommand MyYesCommand = new RoutedCommand();
-                MyYesCommand.InputGestures.Add(new KeyGesture(Key.S, ModifierKeys.Alt));
-                this.CommandBindings.Add(new CommandBinding(MyYesCommand, new ExecutedRoutedEventHandler(Agree_Button_Click)));
+                MyYesCommand.InputGestures.Add(new KeyGesture(Key.Y, ModifierKeys.Alt));
+                this.CommandBindings.Add(new CommandBinding(MyYesCommand, new ExecutedRoutedEventHandler(Yes_Button_Click)));
 
                 RoutedCommand MyNoCommand = new RoutedCommand();
-                MyNoCommand.InputGestures.Add(new KeyGesture(Key.Y, ModifierKeys.Alt));
-                this.CommandBindings.Add(new CommandBinding(MyNoCommand, new ExecutedRoutedEventHandler(Yes_Button_Click)));
-
-                RoutedCommand MyCancelCommand = new RoutedCommand();
-                MyCancelCommand.InputGestures.Add(new KeyGesture(Key.N, ModifierKeys.Alt));
-                this.CommandBindings.Add(new CommandBinding(MyCancelCommand, new ExecutedRoutedEventHandler(No_Button_Click)));
+                MyNoCommand.InputGestures.Add(new KeyGesture(Key.N, ModifierKeys.Alt));
+                this.CommandBindings.Add(new CommandBinding(MyNoCommand, new ExecutedRoutedEventHandler(No_Button_Click)));
             }
             catch (Exception e)
             {

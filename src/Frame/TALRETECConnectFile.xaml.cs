@@ -263,15 +263,15 @@ namespace Install_UI.Frame
         {
             try
             {
-                RoutedCommand firstCommand = new RoutedCommand();
-                firstCommand.InputGestures.Add(new KeyGesture(Key.B, ModifierKeys.Alt));
+                RoutedCommand backCommand = new RoutedCommand();
+                backCommand.InputGestures.Add(new KeyGesture(Key.B, ModifierKeys.Alt));
 
-                this.CommandBindings.Add(new CommandBinding(firstCommand, Back_Button_Click));
+                this.CommandBindings.Add(new CommandBinding(backCommand, Back_Button_Click));
 
-                RoutedCommand secondCommand = new RoutedCommand();
-                secondCommand.InputGestures.Add(new KeyGesture(Key.I, ModifierKeys.Alt));
+                RoutedCommand nextCommand = new RoutedCommand();
+                nextCommand.InputGestures.Add(new KeyGesture(Key.I, ModifierKeys.Alt));
 
-                this.CommandBindings.Add(new CommandBinding(secondCommand, Next_Button_Click));
+                this.CommandBindings.Add(new CommandBinding(nextCommand, Next_Button_Click));
             }
             catch (Exception ex)
             {

@@ -544,7 +544,7 @@ namespace Install_UI.Frame
       /// worker thread. It ends by setting PrepareEnd, which the timer waits for. If PrepareEnd is
       /// never set, the page stays on the animation.
       /// </summary>
-      private void Window_ContentRendered()
+      private void PrepareOperation()
       {
          // With no operation type, there is nothing to prepare. Interactive runs show a message
          // and exit the process; silent runs close the setup.
@@ -1283,8 +1283,8 @@ namespace Install_UI.Frame
          }
          // Keeps only the text after the last backslash of the registry key path. Example:
          // "Software\Vendor\Prod" becomes "Prod". A path with no backslash is kept whole.
-         int positionFirstSlash = MsiMainProduct.LastIndexOf(@"\") + 1;
-         MsiMainProduct = MsiMainProduct.Substring(positionFirstSlash, MsiMainProduct.Length - positionFirstSlash);
+         int positionLastSlash = MsiMainProduct.LastIndexOf(@"\") + 1;
+         MsiMainProduct = MsiMainProduct.Substring(positionLastSlash, MsiMainProduct.Length - positionLastSlash);
          viewMainProduct.Close();
 
          string productCode = "SELECT `Value` FROM `Property` WHERE `Property` = 'ProductCode'";
@@ -1745,19 +1745,19 @@ namespace Install_UI.Frame
             if (FilePath.Contains(".exe"))
             {
                int FilePathSplit = FilePath.LastIndexOf("\\");
-               string TrayName = FilePath.Substring(FilePathSplit + 1);
-               string CutPath = FilePath.Substring(0, FilePathSplit);
+               string FileName = FilePath.Substring(FilePathSplit + 1);
+               string DirPath = FilePath.Substring(0, FilePathSplit);
 
                // Using_File_Name has room for 100 entries. Using_File_Cnt is the count that
                // PageClose checks.
-               Using_File_Name[Using_File_Cnt++] = TrayName;
+               Using_File_Name[Using_File_Cnt++] = FileName;
 
                // Tray
-               if (TrayName != talretecUpdateTrayExeName)
+               if (FileName != talretecUpdateTrayExeName)
                {
-                  if (File.Exists(CutPath + "\\" + talretecUpdateTrayExeName))
+                  if (File.Exists(DirPath + "\\" + talretecUpdateTrayExeName))
                   {
-                     IsFileOpen(CutPath + "\\" + talretecUpdateTrayExeName);
+                     IsFileOpen(DirPath + "\\" + talretecUpdateTrayExeName);
                   }
                }
             }
@@ -1809,12 +1809,12 @@ namespace Install_UI.Frame
       }
 
       /// <summary>
-      /// Runs on a thread-pool thread. Everything in Window_ContentRendered therefore runs off the
+      /// Runs on a thread-pool thread. Everything in PrepareOperation therefore runs off the
       /// UI thread, which is why AdsWindowLoad marshals to the Dispatcher.
       /// </summary>
       private void ProcessThread(object obj)
       {
-         Window_ContentRendered();
+         PrepareOperation();
       }
 
       /// <summary>

@@ -35,15 +35,15 @@ namespace Install_UI.Frame
         {
             try
             {
-                RoutedCommand firstCommand = new RoutedCommand();
-                firstCommand.InputGestures.Add(new KeyGesture(Key.N, ModifierKeys.Alt));
+                RoutedCommand noCommand = new RoutedCommand();
+                noCommand.InputGestures.Add(new KeyGesture(Key.N, ModifierKeys.Alt));
 
-                this.CommandBindings.Add(new CommandBinding(firstCommand, No_Button_Click));
+                this.CommandBindings.Add(new CommandBinding(noCommand, No_Button_Click));
 
-                RoutedCommand secondCommand = new RoutedCommand();
-                secondCommand.InputGestures.Add(new KeyGesture(Key.Y, ModifierKeys.Alt));
+                RoutedCommand uninstCommand = new RoutedCommand();
+                uninstCommand.InputGestures.Add(new KeyGesture(Key.Y, ModifierKeys.Alt));
 
-                this.CommandBindings.Add(new CommandBinding(secondCommand, Uninst_Button_Click));
+                this.CommandBindings.Add(new CommandBinding(uninstCommand, Uninst_Button_Click));
             }
             catch (Exception ex)
             {
@@ -78,7 +78,7 @@ namespace Install_UI.Frame
         #region System Event Implements
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            var IList = new List<CheckBoxListItem>();
+            var itemList = new List<CheckBoxListItem>();
 
             // Builds one row per earlier product; PrevProductName, PrevProductCode and
             // PrevProductEnabled are read by the same index, so each must hold at least
@@ -94,10 +94,10 @@ namespace Install_UI.Frame
 
                 CheckBoxListItem item = new CheckBoxListItem(enabled, MainWindow.PrevProductName[i], MainWindow.PrevProductCode[i], MainWindow.PrevProductEnabled[i]);
 
-                IList.Add(item);
+                itemList.Add(item);
             }
 
-            InstallList.ItemsSource = IList;
+            InstallList.ItemsSource = itemList;
             installlist = InstallList;
             main_text = Main_Text;
 
@@ -205,17 +205,17 @@ namespace Install_UI.Frame
         private void StopWindowsSearchService()
         {
             ProcessStartInfo startInfo = new ProcessStartInfo();
-            Process QueryProc = new Process();
+            Process StopProc = new Process();
             try
             {
                 startInfo.FileName = TALRETECPrepare.scExeName;
                 startInfo.Arguments = TALRETECPrepare.searchCommandStop;
                 startInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                QueryProc.StartInfo = startInfo;
-                QueryProc.Start();
+                StopProc.StartInfo = startInfo;
+                StopProc.Start();
                 // The wait is capped at 100 ms so the page never blocks on the service stop. Any
                 // failure is ignored.
-                QueryProc.WaitForExit(100);
+                StopProc.WaitForExit(100);
             }
             catch (Exception)
             {
@@ -233,17 +233,17 @@ namespace Install_UI.Frame
         private void CheckBox_Click(object sender, RoutedEventArgs e)
         {
             var items = InstallList.Items;
-            bool e_not_enable = false;
+            bool anyChecked = false;
             foreach (CheckBoxListItem item in items)
             {
                 if (item.Checked == true)
                 {
-                    e_not_enable = true;
+                    anyChecked = true;
                     break;
                 }
             }
 
-            if (!e_not_enable)
+            if (!anyChecked)
             {
                 Uninst_Button.IsEnabled = false;
                 Uninst_Button.Opacity = 0.4;

@@ -68,15 +68,15 @@ namespace Install_UI.Frame
         {
             try
             {
-                RoutedCommand firstCommand = new RoutedCommand();
-                firstCommand.InputGestures.Add(new KeyGesture(Key.C, ModifierKeys.Alt));
+                RoutedCommand cancelCommand = new RoutedCommand();
+                cancelCommand.InputGestures.Add(new KeyGesture(Key.C, ModifierKeys.Alt));
 
-                this.CommandBindings.Add(new CommandBinding(firstCommand, Cancel_Button_Click));
+                this.CommandBindings.Add(new CommandBinding(cancelCommand, Cancel_Button_Click));
 
-                RoutedCommand secondCommand = new RoutedCommand();
-                secondCommand.InputGestures.Add(new KeyGesture(Key.Y, ModifierKeys.Alt));
+                RoutedCommand uninstallCommand = new RoutedCommand();
+                uninstallCommand.InputGestures.Add(new KeyGesture(Key.Y, ModifierKeys.Alt));
 
-                this.CommandBindings.Add(new CommandBinding(secondCommand, Uninstall_Button_Click));
+                this.CommandBindings.Add(new CommandBinding(uninstallCommand, Uninstall_Button_Click));
             }
             catch (Exception ex)
             {

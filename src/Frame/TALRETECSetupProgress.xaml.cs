@@ -75,18 +75,18 @@ namespace Install_UI.Frame
 
 		private void Window_Loaded(object sender, RoutedEventArgs e)
 		{
-			string test_title = string.Empty;
+			string productTitle = string.Empty;
 			if (TALRETECPrepare.MsiPackageType == TALRETECPrepare.MSI_PACKAGE_TYPE.obtoffice)
-				test_title = Install_UI.Properties.Resources.AppObtTitle;
+				productTitle = Install_UI.Properties.Resources.AppObtTitle;
 			else
-				test_title = TALRETECPrepare.MsiProductName;
+				productTitle = TALRETECPrepare.MsiProductName;
 
 			if (MainWindow.installOperationType == MainWindow.OPERATION_TYPE.INSTALL) // install
-				TitleText.Text = Install_UI.Properties.Resources.TALRETECSetupProgress_String1.Replace(TALRETECPrepare.strPercentSierra, test_title);  
+				TitleText.Text = Install_UI.Properties.Resources.TALRETECSetupProgress_String1.Replace(TALRETECPrepare.strPercentSierra, productTitle);  
 			else if (MainWindow.installOperationType == MainWindow.OPERATION_TYPE.MODIFY) // modify
-				TitleText.Text = Install_UI.Properties.Resources.TALRETECSetupProgress_String2.Replace(TALRETECPrepare.strPercentSierra, test_title); 
+				TitleText.Text = Install_UI.Properties.Resources.TALRETECSetupProgress_String2.Replace(TALRETECPrepare.strPercentSierra, productTitle); 
 			else if (MainWindow.installOperationType == MainWindow.OPERATION_TYPE.REMOVE) // uninstall
-				TitleText.Text = Install_UI.Properties.Resources.TALRETECSetupProgress_String3.Replace(TALRETECPrepare.strPercentSierra, test_title);  
+				TitleText.Text = Install_UI.Properties.Resources.TALRETECSetupProgress_String3.Replace(TALRETECPrepare.strPercentSierra, productTitle);  
 			
 			SetupStart();
 		}

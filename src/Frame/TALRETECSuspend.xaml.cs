@@ -20,9 +20,9 @@ namespace Install_UI.Frame
             {
                 // Alt+F runs the same handler as clicking Finish, so the hot key also deletes the
                 // folder and closes setup.
-                RoutedCommand FocusCommand = new RoutedCommand();
-                FocusCommand.InputGestures.Add(new System.Windows.Input.KeyGesture(System.Windows.Input.Key.F, System.Windows.Input.ModifierKeys.Alt));
-                CommandBindings.Add(new CommandBinding(FocusCommand, Finish_Button_Click));
+                RoutedCommand FinishCommand = new RoutedCommand();
+                FinishCommand.InputGestures.Add(new System.Windows.Input.KeyGesture(System.Windows.Input.Key.F, System.Windows.Input.ModifierKeys.Alt));
+                CommandBindings.Add(new CommandBinding(FinishCommand, Finish_Button_Click));
             }
             catch (Exception ex)
             {

@@ -34,17 +34,17 @@ namespace Install_UI.Frame
         {
             try
             {
-                RoutedCommand FocusCommand = new RoutedCommand();
-                FocusCommand.InputGestures.Add(new System.Windows.Input.KeyGesture(System.Windows.Input.Key.C, System.Windows.Input.ModifierKeys.Alt));
-                CommandBindings.Add(new CommandBinding(FocusCommand, KillButton_HotKey));
+                RoutedCommand KillCommand = new RoutedCommand();
+                KillCommand.InputGestures.Add(new System.Windows.Input.KeyGesture(System.Windows.Input.Key.C, System.Windows.Input.ModifierKeys.Alt));
+                CommandBindings.Add(new CommandBinding(KillCommand, KillButton_HotKey));
 
-                RoutedCommand FocusCommand2 = new RoutedCommand();
-                FocusCommand2.InputGestures.Add(new System.Windows.Input.KeyGesture(System.Windows.Input.Key.I, System.Windows.Input.ModifierKeys.Alt));
-                CommandBindings.Add(new CommandBinding(FocusCommand2, IgnoreButton_HotKey));
+                RoutedCommand IgnoreCommand = new RoutedCommand();
+                IgnoreCommand.InputGestures.Add(new System.Windows.Input.KeyGesture(System.Windows.Input.Key.I, System.Windows.Input.ModifierKeys.Alt));
+                CommandBindings.Add(new CommandBinding(IgnoreCommand, IgnoreButton_HotKey));
 
-                RoutedCommand FocusCommand3 = new RoutedCommand();
-                FocusCommand3.InputGestures.Add(new System.Windows.Input.KeyGesture(System.Windows.Input.Key.N, System.Windows.Input.ModifierKeys.Alt));
-                CommandBindings.Add(new CommandBinding(FocusCommand3, Next_Button_Click));
+                RoutedCommand NextCommand = new RoutedCommand();
+                NextCommand.InputGestures.Add(new System.Windows.Input.KeyGesture(System.Windows.Input.Key.N, System.Windows.Input.ModifierKeys.Alt));
+                CommandBindings.Add(new CommandBinding(NextCommand, Next_Button_Click));
             }
             catch (Exception ex)
             {
