@@ -124,10 +124,10 @@ namespace Install_UI.Frame
             // open Database
             Database database = new Database(TALRETECPrepare.MsiFullPath, DatabaseOpenMode.ReadOnly);
 
-            String tmpWString = "SELECT `Value` FROM `Property` WHERE `Property` = ?";
+            String query = "SELECT `Value` FROM `Property` WHERE `Property` = ?";
 
             // execute
-            View view = database.OpenView(tmpWString);
+            View view = database.OpenView(query);
             view.Execute(new Record("FeatureSize_" + Feature));
 
             foreach (Record record in view)

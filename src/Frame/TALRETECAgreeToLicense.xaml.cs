@@ -65,30 +65,30 @@ namespace Install_UI.Frame
         {
             MemoryStream MyMemoryStream = null;
             
-            string myESULAString = string.Empty;
+            string myEULAString = string.Empty;
             // The first match wins: viewer product type, then OBT package, then Docs, then trial,
             // then the default text.
             if (TALRETECPrepare.MsiProdType == TALRETECPrepare.MSI_PRODUCT_TYPE.viewer) // viewer
             {
-                myESULAString = Properties.Resources.EULA_Drameza_Office_Viewer_ko_KR;
+                myEULAString = Properties.Resources.EULA_Drameza_Office_Viewer_ko_KR;
             }
             else if (TALRETECPrepare.MsiPackageType == TALRETECPrepare.MSI_PACKAGE_TYPE.obtoffice) // OBT office
             {
-                myESULAString = Properties.Resources.EULA_Drameza_Office_OBT_ko_KR;
+                myEULAString = Properties.Resources.EULA_Drameza_Office_OBT_ko_KR;
             }
             else if (TALRETECPrepare.MsiProdType == TALRETECPrepare.MSI_PRODUCT_TYPE.hancomdocs)  // DramezaDocs
             {
-                myESULAString = Properties.Resources.EULA_Drameza_Office_DramezaDocs_ko_KR;
+                myEULAString = Properties.Resources.EULA_Drameza_Office_DramezaDocs_ko_KR;
             }
             else if (TALRETECPrepare.MsiProdType == TALRETECPrepare.MSI_PRODUCT_TYPE.trial) // DramezaDocs Trial
             {
-                myESULAString = Properties.Resources.EULA_Drameza_Office_Trial_ko_KR;
+                myEULAString = Properties.Resources.EULA_Drameza_Office_Trial_ko_KR;
             }
             else{
-               myESULAString = Properties.Resources.EULA_Drameza_Office_ko_KR;
+               myEULAString = Properties.Resources.EULA_Drameza_Office_ko_KR;
             }
             // Converts the text to bytes in the system ANSI code page for the RTF loader.
-            MyMemoryStream = new MemoryStream(Encoding.Default.GetBytes(myESULAString));
+            MyMemoryStream = new MemoryStream(Encoding.Default.GetBytes(myEULAString));
 
             try
             {
@@ -100,7 +100,7 @@ namespace Install_UI.Frame
                     if (System.Windows.Forms.SystemInformation.HighContrast)
                     {
                         System.Windows.Forms.RichTextBox MyRTextBox = new System.Windows.Forms.RichTextBox();
-                        MyRTextBox.Rtf = myESULAString;
+                        MyRTextBox.Rtf = myEULAString;
                         MainWindow.textbox_eula.Selection.Text = MyRTextBox.Text;
                     }
                     else

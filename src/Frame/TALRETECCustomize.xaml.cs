@@ -240,7 +240,7 @@ namespace Install_UI.Frame
         /// Re-checks the box when the change would leave no main product or nothing at all checked.
         /// The main-product rule is tested first, so its message wins when both apply.
         /// </summary>
-        private void FeatureTree_CheckboxChenaged(object sender, RoutedEventArgs e)
+        private void FeatureTree_CheckboxChanged(object sender, RoutedEventArgs e)
         {
             CheckBox cb = (CheckBox)sender;
             if (IsOutOfMainAppItem())

@@ -1838,9 +1838,9 @@ namespace Install_UI.Frame
          
          // The package is opened read-only here, separately from MsiLoad. MsiFullPath must point
          // to a readable package in every mode.
-         Database Msb = new Database(MsiFullPath, DatabaseOpenMode.ReadOnly);
+         Database Msi = new Database(MsiFullPath, DatabaseOpenMode.ReadOnly);
 
-         View viewFeature = Msb.OpenView(Msb.Tables[strFeature].SqlSelectString);
+         View viewFeature = Msi.OpenView(Msi.Tables[strFeature].SqlSelectString);
          viewFeature.Execute();
 
          // 계층 형태의 feature리스트를 parent, child로 나눈다.
@@ -1988,7 +1988,7 @@ namespace Install_UI.Frame
 
          // close
          viewFeature.Close();
-         Msb.Close();
+         Msi.Close();
 
          // custom ladt 기능 번호 순으로 배치
          // Only the filled entries are sorted; unfilled ones stay null at the end.
@@ -2415,12 +2415,12 @@ namespace Install_UI.Frame
             return;
          }
 
-         Database Msb = new Database(MsiFullPath, DatabaseOpenMode.ReadOnly);
+         Database Msi = new Database(MsiFullPath, DatabaseOpenMode.ReadOnly);
          string prodType = "SELECT `Value` FROM `Property` WHERE `Property` = 'PRODTYPE'";
-         View viewProdType = Msb.OpenView(prodType);
+         View viewProdType = Msi.OpenView(prodType);
 
          string packageType = "SELECT `Value` FROM `Property` WHERE `Property` = 'PACKAGETYPE'";
-         View viewPackageType = Msb.OpenView(packageType);
+         View viewPackageType = Msi.OpenView(packageType);
          try
          {
             viewProdType.Execute();
@@ -2448,7 +2448,7 @@ namespace Install_UI.Frame
          {
             viewProdType.Close();
             viewPackageType.Close();
-            Msb.Close();
+            Msi.Close();
          }
       }
 
@@ -2458,9 +2458,9 @@ namespace Install_UI.Frame
       /// </summary>
       private void GetProdType()
       {
-         Database Msb = new Database(MsiFullPath, DatabaseOpenMode.ReadOnly);
+         Database Msi = new Database(MsiFullPath, DatabaseOpenMode.ReadOnly);
          string prodType = "SELECT `Value` FROM `Property` WHERE `Property` = 'PRODTYPE'";
-         View viewProdType = Msb.OpenView(prodType);
+         View viewProdType = Msi.OpenView(prodType);
          try
          {
             viewProdType.Execute();
@@ -2478,7 +2478,7 @@ namespace Install_UI.Frame
          finally
          {
             viewProdType.Close();
-            Msb.Close();
+            Msi.Close();
          }
       }
 

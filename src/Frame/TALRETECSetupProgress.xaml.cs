@@ -1318,19 +1318,19 @@ namespace Install_UI.Frame
 					if (SOFTWARE != null)
 					{
 						// *DefaultValue* : &Edit  &View  Open
-						string oleVerpTypeValue = ((String)SOFTWARE.GetValue("")).TrimStart('&');
+						string oleVerbTypeValue = ((String)SOFTWARE.GetValue("")).TrimStart('&');
 
 						// The current verb text, without its leading '&', is matched by its leading English
 						// word, and only those three verbs are replaced with localized text.
-						if (oleVerpTypeValue.StartsWith("View", StringComparison.OrdinalIgnoreCase))
+						if (oleVerbTypeValue.StartsWith("View", StringComparison.OrdinalIgnoreCase))
 						{
 							SOFTWARE.SetValue("", Install_UI.Properties.Resources.OleValueView);
 						}
-						else if (oleVerpTypeValue.StartsWith("Edit", StringComparison.OrdinalIgnoreCase))
+						else if (oleVerbTypeValue.StartsWith("Edit", StringComparison.OrdinalIgnoreCase))
 						{
 							SOFTWARE.SetValue("", Install_UI.Properties.Resources.OleValueEdit);
 						}
-						else if (oleVerpTypeValue.StartsWith("Open", StringComparison.OrdinalIgnoreCase))
+						else if (oleVerbTypeValue.StartsWith("Open", StringComparison.OrdinalIgnoreCase))
 						{
 							SOFTWARE.SetValue("", Install_UI.Properties.Resources.OleValueOpen);
 						}
@@ -1409,8 +1409,8 @@ namespace Install_UI.Frame
 			Registry.LocalMachine.DeleteSubKeyTree(TALRETECPrepare.SOFTWAREPATH + TALRETECPrepare.regkeyUpdateHOffice, throwOnMissingSubKey: false);
 
 			// Remove startmenu - (legacy) hoffice shortcut
-			string folderPathHotffice = Environment.GetFolderPath(Environment.SpecialFolder.CommonStartMenu) + TALRETECPrepare.startMenuHOfficePath;
-			try { Directory.Delete(folderPathHotffice, recursive: true); }
+			string folderPathHOffice = Environment.GetFolderPath(Environment.SpecialFolder.CommonStartMenu) + TALRETECPrepare.startMenuHOfficePath;
+			try { Directory.Delete(folderPathHOffice, recursive: true); }
 			catch (Exception) { }
 
 			// Remove startmenu - (legacy) talretec folder
