@@ -151,8 +151,6 @@ namespace Install_UI
         /// </summary>
         private void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
-            string tempFullPath = string.Empty;
-
             if (!Directory.Exists(reportFileDirPath))
             {
                 Directory.CreateDirectory(reportFileDirPath);
@@ -176,8 +174,6 @@ namespace Install_UI
 
         private void Dispatcher_UnhandledException(object sender, System.Windows.Threading.DispatcherUnhandledExceptionEventArgs e)
         {
-            string tempFullPath = string.Empty;
-
             if (!Directory.Exists(reportFileDirPath))
             {
                 Directory.CreateDirectory(reportFileDirPath);
@@ -203,8 +199,6 @@ namespace Install_UI
         /// </summary>
         private void Dispatcher_UnhandledExceptionFilter(object sender, System.Windows.Threading.DispatcherUnhandledExceptionFilterEventArgs e)
         {
-            string tempFullPath = string.Empty;
-
             if (!Directory.Exists(reportFileDirPath))
             {
                 Directory.CreateDirectory(reportFileDirPath);

@@ -132,8 +132,7 @@ namespace Install_UI.Frame
 
             foreach (Record record in view)
             {
-                String tmp_str = record.GetString(TALRETECPrepare.strUpperValue);
-                Byte = Convert.ToDouble(tmp_str);
+                Byte = Convert.ToDouble(record.GetString(TALRETECPrepare.strUpperValue));
             }
             view.Close();
 

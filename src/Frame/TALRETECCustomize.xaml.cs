@@ -355,7 +355,7 @@ namespace Install_UI.Frame
         {
             string tempLocal = null;
 
-            int i = (int)temp.Child_Cnt;
+            int i = temp.Child_Cnt;
 
             tempLocal += temp.Feature + ",";
 

@@ -1061,8 +1061,7 @@ namespace Install_UI.Frame
 
          try
          {
-            string tmpPath = string.Empty;
-            tmpPath = iniFileData[strInstall][talretecDirIniName];
+            string tmpPath = iniFileData[strInstall][talretecDirIniName];
 
             // With no HNCDIR, the default is the 32-bit Program Files folder plus "\Talretec\".
             // Example: "C:\Program Files (x86)\Talretec\".
@@ -1087,9 +1086,7 @@ namespace Install_UI.Frame
          //DisableDramezaIME
          try
          {
-            string disableDramezaIMEOnOff = string.Empty;
-
-            disableDramezaIMEOnOff = iniFileData[strInstall][disableDramezaIMEIniName];
+            string disableDramezaIMEOnOff = iniFileData[strInstall][disableDramezaIMEIniName];
 
             // A missing key gives a null value, and Equals then throws. The empty catch keeps the
             // earlier IsDisableDramezaIME value, which is false unless set before.
@@ -1114,9 +1111,7 @@ namespace Install_UI.Frame
          // DisableInstallerLog
          try
          {
-            string disableInstallerLogOption = string.Empty;
-
-            disableInstallerLogOption = iniFileData[strInstall][disableInstallerLogIniName];
+            string disableInstallerLogOption = iniFileData[strInstall][disableInstallerLogIniName];
 
             // Same rules as DisableDramezaIME: "1" disables the installer log, anything else
             // leaves it on. A missing key keeps the earlier value.
@@ -1393,8 +1388,7 @@ namespace Install_UI.Frame
          }
          viewProdType.Close();
 
-         string productName = "";
-         productName = "SELECT `Value` FROM `Property` WHERE `Property` = 'ProductName'";
+         string productName = "SELECT `Value` FROM `Property` WHERE `Property` = 'ProductName'";
          View viewProductName = Msi.OpenView(productName);
          try
          {

@@ -170,10 +170,10 @@ namespace Install_UI.Frame
 			try
 			{
 				// The bar only moves when the position is positive and within the total. For
-				// example, 37 of 148 gives (37 / 148) * 100 = 25. The casts to double keep the
+				// example, 37 of 148 gives (37 / 148) * 100 = 25. The cast to double keeps the
 				// division from truncating to 0 before the multiply.
 				if (Setup.ProgressCurrentPosition > 0 && Setup.ProgressTotal > 0 && Setup.ProgressCurrentPosition <= Setup.ProgressTotal)
-					wfProgressBar.Value = (int)(((double)Setup.ProgressCurrentPosition / (double)Setup.ProgressTotal) * 100);
+					wfProgressBar.Value = (int)((double)Setup.ProgressCurrentPosition / Setup.ProgressTotal * 100);
 			}
 			catch (Exception) { /* exception ignored */ }
 		}
@@ -640,9 +640,7 @@ namespace Install_UI.Frame
 
 		private bool CLI_SetCultureName()
 		{
-			string commandArg = string.Empty;
-
-			commandArg = string.Format(TALRETECPrepare.cultureNameNodePath, MainWindow.CLI_CultureName);
+			string commandArg = string.Format(TALRETECPrepare.cultureNameNodePath, MainWindow.CLI_CultureName);
 
 			if (TALRETECPrepare.RunHConfig(commandArg) == false)
 				return false;
@@ -960,8 +958,6 @@ namespace Install_UI.Frame
 
 		private bool DisableAppLogUpload()
 		{
-			string commandArg = string.Empty;
-
 			if (TALRETECPrepare.RunHConfig(TALRETECPrepare.enableExceptionLogAppdataNodePath) == false)
 				return false;
 
