@@ -2557,7 +2557,7 @@ namespace Install_UI.Frame
             return false;
          }
 
-         if (value.CompareTo("1") == 0)
+         if (value.CompareTo(strNumOne) == 0)
          {
             return true;
          }

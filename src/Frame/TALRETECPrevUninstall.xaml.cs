@@ -174,7 +174,7 @@ namespace Install_UI.Frame
                     // Exit codes 3010 and 1641 mean success with a reboot required or started, so
                     // they count as success. Any other non-zero code stops the loop and leaves the
                     // remaining checked products in place.
-                    if (msiexec.ExitCode != 0 && msiexec.ExitCode != 3010 && msiexec.ExitCode != 1641)
+                    if (msiexec.ExitCode != 0 && msiexec.ExitCode != Helpers.Setup.ErrorSuccessRebootRequired && msiexec.ExitCode != 1641)
 					{
 						if(msiexec.ExitCode == 1602) //ERROR_INSTALL_USEREXIT
 						{

@@ -1223,7 +1223,7 @@ namespace Install_UI.Frame
 				return false;
 
 			// Only the exact attribute value "1" marks the installed product as this package type.
-			if (tfOfficeValue.CompareTo("1") == 0)
+			if (tfOfficeValue.CompareTo(TALRETECPrepare.strNumOne) == 0)
 				return true;
 
 			return false;
@@ -1287,7 +1287,7 @@ namespace Install_UI.Frame
 				if (SOFTWARE != null)
 				{
 					string editProductName = TALRETECPrepare.MsiProductName + TALRETECPrepare.eduProductName;
-					SOFTWARE.SetValue("DisplayName", editProductName);
+					SOFTWARE.SetValue(TALRETECPrepare.strDisplayName, editProductName);
 				}
 			}
 			catch (Exception)
@@ -1383,7 +1383,7 @@ namespace Install_UI.Frame
 			// DisplayName.
 			using (RegistryKey OHNC = Registry.LocalMachine.OpenSubKey(TALRETECPrepare.SOFTWAREPATH + TALRETECPrepare.regkeyUninstall + productCode))
 			{
-				if (OHNC != null && OHNC.GetValue("DisplayName") != null)
+				if (OHNC != null && OHNC.GetValue(TALRETECPrepare.strDisplayName) != null)
 				{
 					result = true;
 				}
